@@ -29,6 +29,7 @@ public class AdsManager
         if(isEnabled)
         {
           RequestBanner();
+          RequestBanner2();
           RequestInterstitial();
           HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
 
