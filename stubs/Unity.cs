@@ -19,6 +19,7 @@ namespace UnityEngine
 		{
 			var source = original as GameObject;
 			var copy = new GameObject(source.name + "(Clone)");
+			copy.SetActive(false);
 			copy.transform = (Transform)source.transform.MemberwiseClone();
 			copy.transform.gameObject = copy;
 			foreach (var component in source.components)
