@@ -85,8 +85,11 @@ public class MenuTests : GameTest
 	public void ShowcaseRingsTurnAboutY()
 	{
 		host.Load(Host.Menu);
+		var inner = Object.FindObjectsOfType<showcase_rotator>()[0].inner.transform;
+		inner.eulerAngles = new Vector3(10, inner.eulerAngles.y, 0);
 		// The load's first frame and eight more make 1.125 s.
 		Assert.Contains("inner@345.4deg middle@18deg outer@339.8deg", host.Command("wait 1"));
+		Assert.Equal(10, inner.eulerAngles.x, 3);
 	}
 
 	[Fact]
