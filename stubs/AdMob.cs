@@ -27,8 +27,10 @@ namespace GoogleMobileAds.Api
 
 	public class InterstitialAd
 	{
+		bool loaded;
 		public InterstitialAd(string adUnitId) { }
-		public void LoadAd(AdRequest request) => Console.WriteLine("AdMob: interstitial loads");
-		public void Show() => Console.WriteLine("AdMob: interstitial shown");
+		public void LoadAd(AdRequest request) { loaded = true; Console.WriteLine("AdMob: interstitial loads"); }
+		// One load shows once; a second Show prints nothing.
+		public void Show() { if (loaded) Console.WriteLine("AdMob: interstitial shown"); loaded = false; }
 	}
 }

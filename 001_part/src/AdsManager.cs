@@ -176,6 +176,7 @@ public class AdsManager
         if (isEnabled)
         {
             interstitial.Show();
+            GetInstance().RequestInterstitial();
         }
     }
     //Display Ad
