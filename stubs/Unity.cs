@@ -142,16 +142,6 @@ namespace UnityEngine
 		public Vector3 position, eulerAngles;
 		public Vector3 localScale = new Vector3(1, 1, 1);
 
-		public Quaternion rotation
-		{
-			get
-			{
-				const float rad = MathF.PI / 180;
-				var q = System.Numerics.Quaternion.CreateFromYawPitchRoll(eulerAngles.y * rad, eulerAngles.x * rad, eulerAngles.z * rad);
-				return new Quaternion { x = q.X, y = q.Y, z = q.Z, w = q.W };
-			}
-		}
-
 		public void Rotate(Vector3 eulers)
 		{
 			eulerAngles = new Vector3(Degrees(eulerAngles.x + eulers.x), Degrees(eulerAngles.y + eulers.y), Degrees(eulerAngles.z + eulers.z));
@@ -172,11 +162,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-	}
-
-	public struct Quaternion
-	{
-		public float x, y, z, w;
 	}
 
 	public struct Rect
