@@ -19,13 +19,13 @@ public class AdsManager
         return instance;
     }
 
-	private static int Rnd = -1;
+	private static int adToShow = -1;
 
     public void InitiateAds()
 	{
 		if(isInit) return;
 
-        Rnd = PlayerPrefs.GetInt("AD_TO_SHOW",-1);
+        adToShow = PlayerPrefs.GetInt("AD_TO_SHOW",-1);
         if(isEnabled)
         {
           RequestBanner();
@@ -36,7 +36,7 @@ public class AdsManager
 
 		
 
-		  Rnd = PlayerPrefs.GetInt("AD_TO_SHOW",-1);
+		  adToShow = PlayerPrefs.GetInt("AD_TO_SHOW",-1);
          
 		  Chartboost.cacheInterstitial(CBLocation.Default);
 	
@@ -53,12 +53,12 @@ public class AdsManager
 	{
         if(isEnabled)
         {
-		if(Rnd > 4)
+		if(adToShow > 4)
 		{
-			Rnd = 0;
+			adToShow = 0;
 		}
 		
-		switch(Rnd)
+		switch(adToShow)
 		{
 		case 0:		
 			Advertisement.Show();			
@@ -81,10 +81,10 @@ public class AdsManager
 			break;			
 		}
 
-        Debug.Log(Rnd + "Ad Called");
-		Rnd ++;
+        Debug.Log(adToShow + "Ad Called");
+		adToShow ++;
 
-		PlayerPrefs.SetInt("AD_TO_SHOW",Rnd);
+		PlayerPrefs.SetInt("AD_TO_SHOW",adToShow);
 		PlayerPrefs.Save();
         }
 	}
