@@ -35,7 +35,7 @@ public class gui_button
 
 	public gui_button(Texture2D text,  Rect rec, string name)
 	{
-		isClickable = false;;
+		isClickable = false;
 		mName = name;
 		mTexture = text;
 		mRect = rec;
@@ -50,7 +50,7 @@ public class gui_button
 	/// </summary>
 	public gui_button(Texture2D text, Texture2D textLocked,  Rect rec, string name, bool isLocked)
 	{
-		isClickable = false;;
+		isClickable = false;
 		mName = name;
 		mTexture = textLocked;
 		mTexturePressed = text;
