@@ -20,24 +20,24 @@ public class gui_button
 
 	}
 	
-	public gui_button(Texture2D text, Texture2D textPress, Rect rec, string name, ButtonClickEventListner listner, bool clickable)
+	public gui_button(Texture2D texture, Texture2D texturePressed, Rect rec, string name, ButtonClickEventListner listner, bool clickable)
 	{
 		isClickable = clickable;
 		mName = name;
 		mOnClick = listner;
-		mTexture = text;
-		mTexturePressed = textPress;
+		mTexture = texture;
+		mTexturePressed = texturePressed;
 		mRect = rec;
 		isPressed = false;
 		isDisabled = false;
 		CommonMethods.scaleRect(ref mRect);
 	}
 
-	public gui_button(Texture2D text,  Rect rec, string name)
+	public gui_button(Texture2D texture,  Rect rec, string name)
 	{
 		isClickable = false;
 		mName = name;
-		mTexture = text;
+		mTexture = texture;
 		mRect = rec;
 		isPressed = false;
 		isDisabled = false;
@@ -45,15 +45,15 @@ public class gui_button
 	}
 	
 	/// <summary>
-	/// isPressed doubles as the lock flag here, so DrawTexture draws text while isLocked is true
-	/// and textLocked otherwise.
+	/// isPressed doubles as the lock flag here, so DrawTexture draws texture while isLocked is
+	/// true and textureLocked otherwise.
 	/// </summary>
-	public gui_button(Texture2D text, Texture2D textLocked,  Rect rec, string name, bool isLocked)
+	public gui_button(Texture2D texture, Texture2D textureLocked,  Rect rec, string name, bool isLocked)
 	{
 		isClickable = false;
 		mName = name;
-		mTexture = textLocked;
-		mTexturePressed = text;
+		mTexture = textureLocked;
+		mTexturePressed = texture;
 		mRect = rec;
 		isPressed = isLocked;
 		isDisabled = false;
